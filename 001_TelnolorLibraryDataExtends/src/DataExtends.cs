@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 namespace Telnolor.Library.Data.Extends {
     public static class DataExtends {
@@ -40,7 +41,7 @@ namespace Telnolor.Library.Data.Extends {
                 "SELECT Count(*) FROM RBAC_VIEW WHERE UserName=@UserName AND UserPassWord=@UserPassWord";
             p.Add("@UserName", memberName);
             p.Add("@UserPassWord", passWord);
-            return (int)db.ExecuteScalar(sql, p) > 0;
+            return Convert.ToInt32(db.ExecuteScalar(sql, p)) > 0;
         }
         /// <summary>
         /// 刷新成员

@@ -1,0 +1,1 @@
+<%@ Application Inherits="Telnolor.Library.MVC.MvcApplication" %>
