@@ -11,10 +11,10 @@ namespace Telnolor.Library.Data
             Direction = direction;
         }
 
-        public string Name { get; set; }
+        public string Name { get; }
 
         public object Value { get; set; }
 
-        public ParameterDirection Direction { get; set; }
+        public ParameterDirection Direction { get; }
     }
 }
