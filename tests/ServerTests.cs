@@ -84,10 +84,12 @@ namespace Telnolor.Library.Tests
         [Fact]
         public async Task MenuHoldsOnlyWhatTheRoleHolds()
         {
-            string page = await Get(await LoggedOn("guest"), "/Platform/Home/MainFrame");
+            HttpClient client = await LoggedOn("guest");
+            string page = await Get(client, "/Platform/Home/MainFrame");
             Assert.Contains("guest (Guest)", page);
             Assert.Contains("App1 home", page);
             Assert.DoesNotContain("Users", page);
+            Assert.Equal(HttpStatusCode.Forbidden, (await client.GetAsync("/Platform/User/List/2")).StatusCode);
         }
 
         [Fact]

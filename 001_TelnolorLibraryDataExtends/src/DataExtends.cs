@@ -49,7 +49,7 @@ namespace Telnolor.Library.Data.Extends {
         public static Member MemberFlush(this Database db, string memberName) {
             var p = new ODBParameterCollection();
             string sql =
-                "SELECT * FROM RBAC_VIEW WHERE UserName=@UserName";
+                "SELECT * FROM RBAC_VIEW WHERE UserName=@UserName ORDER BY ObjectOrderBy";
             p.Add("@UserName", memberName);
             System.Data.DataTable dt = db.ExecuteDataTable(sql, p);
             Member res = new Member();

@@ -55,6 +55,11 @@ namespace Telnolor.Library.MVC.ControllerFactory
         [LogonFilter]
         public ActionResult Load(string id)
         {
+            // A page that is not among the member's permissions is denied.
+            if (!MemberShip.Pers.Exists(p => p.PKey == id))
+            {
+                return new HttpStatusCodeResult(403);
+            }
             ViewBag.MainName = MemberShip.GetBlock(id);
             ViewBag.SubName = MemberShip.GetName(id);
             ViewBag.URL = this.Request.RawUrl;
@@ -105,6 +110,10 @@ namespace Telnolor.Library.MVC.ControllerFactory
                 if (ve != null)
                 {
                     ConfigCache.Add(key, ve, FileD, DateTime.Now.AddSeconds(60.0), TimeSpan.Zero, CacheItemPriority.Normal, null);
+                }
+                else
+                {
+                    FileD.Dispose();
                 }
             }
             return (ViewElement)ConfigCache[key];
