@@ -4,7 +4,7 @@
 set -e
 cd "$(dirname "$0")"
 port=${1:-8080}
-root=$(pwd)/002_TelnolorLibraryMVC/src
+root=$(pwd)/Telnolor.Library.MVC
 bash db/setup.sh
 dotnet build "$root/Telnolor.Library.MVC.csproj"
 run=$(mktemp -d)

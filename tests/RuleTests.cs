@@ -17,7 +17,7 @@ namespace Telnolor.Library.Tests
     /// </summary>
     public class RuleTests
     {
-        private static readonly string WebRoot = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_TelnolorLibraryMVC/src");
+        private static readonly string WebRoot = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../Telnolor.Library.MVC");
 
         [Fact]
         public void MemberFindsThePagesBlockAndName()
