@@ -122,23 +122,23 @@ namespace Telnolor.Library.MVC.ControllerFactory
         /// <summary>
         /// 組出view的路徑
         /// </summary>
-        private string GetViewPath(string appliactionName, string controllerName, string actionName)
+        private string GetViewPath(string applicationName, string controllerName, string actionName)
         {
             // Each route value goes into a file path, so empty values, dot segments and invalid
             // file name characters give a 404 instead.
-            EnsurePathSegment(appliactionName);
+            EnsurePathSegment(applicationName);
             EnsurePathSegment(controllerName);
             EnsurePathSegment(actionName);
-            string fileExtenstion = "~/Areas/{0}/Views/{1}/{2}.cshtml";
-            return string.Format(fileExtenstion, appliactionName, controllerName, actionName);
+            string pathFormat = "~/Areas/{0}/Views/{1}/{2}.cshtml";
+            return string.Format(pathFormat, applicationName, controllerName, actionName);
         }
 
-        private string GetConfigPath(string appliactionName, string controllerName)
+        private string GetConfigPath(string applicationName, string controllerName)
         {
-            EnsurePathSegment(appliactionName);
+            EnsurePathSegment(applicationName);
             EnsurePathSegment(controllerName);
-            string fileExtenstion = "~/Areas/{0}/Views/{1}/Mod.config";
-            return Request.MapPath(string.Format(fileExtenstion, appliactionName, controllerName));
+            string pathFormat = "~/Areas/{0}/Views/{1}/Mod.config";
+            return Request.MapPath(string.Format(pathFormat, applicationName, controllerName));
         }
 
         private static void EnsurePathSegment(string name)
