@@ -70,10 +70,9 @@ namespace Telnolor.Library.MVC.ControllerFactory
             {
                 foreach (ModelElement me in config.Models)
                 {
-                    object obj = new object();
                     // Each listed model type is looked up by name in the Models assembly and must
                     // implement IExecute, or the cast below gives null.
-                    obj = Assembly.Load("Telnolor.Library.MVC.Models").CreateInstance("Telnolor.Library.MVC.Models." + me.Type);
+                    object obj = Assembly.Load("Telnolor.Library.MVC.Models").CreateInstance("Telnolor.Library.MVC.Models." + me.Type);
                     foreach (AttributeElement ae in me.Attributes)
                     {
                         AttributeReflecter.SetPropertyValue(obj, ae.Name, ae.Value);
