@@ -20,13 +20,13 @@ namespace Telnolor.Library.Data.Extends {
                 res.RolePKey = dt.Rows[0]["RolePKey"].ToString();
                 res.PKey = dt.Rows[0]["UserPKey"].ToString();
                 foreach (System.Data.DataRow v in dt.Rows) {
-                    Permission rn = new Permission();
-                    rn.PKey = v["PKey"].ToString();
-                    rn.Url = v["ObjectUrl"].ToString();
-                    rn.ParentPKey = v["ParentKey"].ToString();
-                    rn.Name = v["ObjectName"].ToString();
-                    rn.IconIndex = v["ObjectIcon"].ToString();
-                    res.Pers.Add(rn);
+                    Permission permission = new Permission();
+                    permission.PKey = v["PKey"].ToString();
+                    permission.Url = v["ObjectUrl"].ToString();
+                    permission.ParentPKey = v["ParentKey"].ToString();
+                    permission.Name = v["ObjectName"].ToString();
+                    permission.IconIndex = v["ObjectIcon"].ToString();
+                    res.Pers.Add(permission);
                 }
                 return res;
             }
@@ -58,13 +58,13 @@ namespace Telnolor.Library.Data.Extends {
             res.RolePKey = dt.Rows[0]["RolePKey"].ToString();
             res.PKey = dt.Rows[0]["UserPKey"].ToString();
             foreach (System.Data.DataRow v in dt.Rows) {
-                Permission rn = new Permission();
-                rn.PKey = v["PKey"].ToString();
-                rn.Url = v["ObjectUrl"].ToString();
-                rn.ParentPKey = v["ParentKey"].ToString();
-                rn.Name = v["ObjectName"].ToString();
-                rn.IconIndex = v["ObjectIcon"].ToString();
-                res.Pers.Add(rn);
+                Permission permission = new Permission();
+                permission.PKey = v["PKey"].ToString();
+                permission.Url = v["ObjectUrl"].ToString();
+                permission.ParentPKey = v["ParentKey"].ToString();
+                permission.Name = v["ObjectName"].ToString();
+                permission.IconIndex = v["ObjectIcon"].ToString();
+                res.Pers.Add(permission);
             }
             return res;
         }
